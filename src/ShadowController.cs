@@ -31,9 +31,7 @@ public class ShadowController : MonoBehaviour {
 		flying.Init(flyingAnimSprites, 12.0f, false);
 		gliding.Init(glidingAnimSprites, 12.0f, false);
 		twisting.Init(twistingAnimSprites, 12.0f, false);
-		// twistingLeft is built from twistingAnimSprites, so the left twist shows the same frames
-		// as the right.
-		twistingLeft.Init(twistingAnimSprites, 12.0f, false);
+		twistingLeft.Init(twistingLeftAnimSprites, 12.0f, false);
 		dead.Init(deadAnimSprites, 12.0f, false);
 		sidewayTransition.Init(sidewayTransitionAnimSprites, 12.0f, false);
 		

@@ -95,6 +95,7 @@ public class TileMap : MonoBehaviour {
 					obj.transform.parent = gameObject.transform;
 					
 					tileList2[currentTileIndex] = obj;
+					tileList[currentTileIndex] = new Tile() { tileObject = obj };
 				}
 			}			
 			++currentTileIndex;

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class BirdController : MonoBehaviour {
+	
+	/// <summary>
+	/// Where a level places a bird.
+	/// </summary>
+	public class BirdDef {
+		public Vector3 position;
+	}
+}
