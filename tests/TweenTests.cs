@@ -6,9 +6,9 @@ public class TweenTests : SceneTest {
 	private readonly Tween tween = new Tween();
 	
 	public TweenTests() {
-		AddState(1, new Vector3(0, 0, 0));
-		AddState(2, new Vector3(4, 0, 0));
-		AddState(0, new Vector3(4, 8, 0));
+		AddState(1, new Vector3(2, 2, 0));
+		AddState(2, new Vector3(6, 2, 0));
+		AddState(0, new Vector3(6, 10, 0));
 	}
 	
 	private void AddState(float duration, Vector3 position) {
@@ -20,13 +20,13 @@ public class TweenTests : SceneTest {
 	
 	[Fact]
 	public void InterpolatesBetweenConsecutiveStates() {
-		AssertNear(new Vector3(2, 0, 0), tween.GetState(0.5f).position);
-		AssertNear(new Vector3(4, 2, 0), tween.GetState(1.5f).position);
+		AssertNear(new Vector3(4, 2, 0), tween.GetState(0.5f).position);
+		AssertNear(new Vector3(6, 4, 0), tween.GetState(1.5f).position);
 	}
 	
 	[Fact]
 	public void HoldsTheFirstStateBeforeTheStartAndTheLastAfterTheEnd() {
-		AssertNear(new Vector3(0, 0, 0), tween.GetState(-1).position);
-		AssertNear(new Vector3(4, 8, 0), tween.GetState(3.5f).position);
+		AssertNear(new Vector3(2, 2, 0), tween.GetState(-1).position);
+		AssertNear(new Vector3(6, 10, 0), tween.GetState(3.5f).position);
 	}
 }
