@@ -17,6 +17,8 @@ public static class Program {
 	private static void Splash() {
 		Console.WriteLine("== Splash scene");
 		EngineHost.Clear();
+		Screen.width = 800;
+		Screen.height = 480;
 		new GameObject("GameController").AddComponent<GameController>();
 		GameObject camera = new GameObject("Main Camera");
 		camera.tag = "MainCamera";
