@@ -31,15 +31,14 @@ namespace UnityEngine {
 		// frame's length. A press holds for this frame only.
 		public static void Step(float seconds, bool mouseButtonDown = false) {
 			EngineHost.mouseButtonDown = mouseButtonDown;
-			foreach(MonoBehaviour behaviour in Behaviours()) {
+			List<MonoBehaviour> behaviours = Behaviours();
+			foreach(MonoBehaviour behaviour in behaviours) {
 				if(started.Add(behaviour)) {
 					Call(behaviour, "Start");
 				}
 			}
-			foreach(MonoBehaviour behaviour in Behaviours()) {
-				if(started.Contains(behaviour)) {
-					Call(behaviour, "Update");
-				}
+			foreach(MonoBehaviour behaviour in behaviours) {
+				Call(behaviour, "Update");
 			}
 			EngineHost.mouseButtonDown = false;
 			Time.timeSinceLevelLoad += seconds * Time.timeScale;

@@ -86,10 +86,6 @@ namespace UnityEngine {
 			this.b = b;
 			this.a = a;
 		}
-
-		public override string ToString() {
-			return "RGBA(" + Vector2.Format(r) + ", " + Vector2.Format(g) + ", " + Vector2.Format(b) + ", " + Vector2.Format(a) + ")";
-		}
 	}
 
 	public struct Bounds {
