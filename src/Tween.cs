@@ -20,14 +20,15 @@ public class Tween {
     /// <summary>
     /// Linear interpolation between consecutive states, where states[k].duration is the time from
     /// state k to k+1. Example: durations 1 and 2 with t = 1.5 gives end = 2 and a point a quarter
-    /// of the way from state 1 to state 2.
+    /// of the way from state 1 to state 2. The last state has no next one, so it is held through
+    /// its own duration.
     /// </summary>
     public ObjectDef GetState(float t) {
         float start = 0;
         ObjectDef state;
         int end = -1;
         
-        for(int k = 0; k < states.Count; ++k) {
+        for(int k = 0; k < states.Count - 1; ++k) {
             if(t >= start && t < start + states[k].duration) {
                 end = k + 1;
                 break;
@@ -41,9 +42,6 @@ public class Tween {
             state.position = states[0].def.position;
         }
         else if(end >= 0) {
-            // If t falls inside the last state's duration, end equals Count and indexing throws,
-            // so the last duration must be zero or t must stay below the sum of the earlier
-            // durations.
             state.position = states[end - 1].def.position + (states[end].def.position - states[end - 1].def.position) * (t - start) / states[end - 1].duration;
         }
         else {

@@ -28,5 +28,7 @@ public class TweenTests : SceneTest {
 	public void HoldsTheFirstStateBeforeTheStartAndTheLastAfterTheEnd() {
 		AssertNear(new Vector3(2, 2, 0), tween.GetState(-1).position);
 		AssertNear(new Vector3(6, 10, 0), tween.GetState(3.5f).position);
+		AddState(1, new Vector3(6, 10, 0));
+		AssertNear(new Vector3(6, 10, 0), tween.GetState(3.5f).position);
 	}
 }
