@@ -16,7 +16,7 @@ public class TileMap : MonoBehaviour {
 	
 	private Tile[] tileList;
 
-	private GameObject[] tileList2;
+	private GameObject[] tileObjects;
 	
 	public List<BirdController.BirdDef> birds = new List<BirdController.BirdDef>();	
 	
@@ -34,7 +34,7 @@ public class TileMap : MonoBehaviour {
 		// One extra slot past width*height lets getTile(index) and the build cursor run one step
 		// past the last tile without going out of range.
 		tileList = new Tile[width * height + 1];
-		tileList2 = new GameObject[width * height + 1];
+		tileObjects = new GameObject[width * height + 1];
 	}
 	
 	public void appendTiles(GameObject tile, int count) {
@@ -49,14 +49,14 @@ public class TileMap : MonoBehaviour {
 		for(int k = 0; k < count; ++k) {
 			if(tile == null) {
 				tileList[currentTileIndex] = null;
-				tileList2[currentTileIndex] = null;
+				tileObjects[currentTileIndex] = null;
 			}
 			else {
-				tileList2[currentTileIndex] = null;
+				tileObjects[currentTileIndex] = null;
 				// Bird tiles spawn no object; only their position is recorded, with slope variants
 				// nudged down and sideways.
 				if(tile.tag == "Bird") {
-					Vector2 offset = Vector3.zero;
+					Vector2 offset = Vector2.zero;
 					if(tile.name == "bird_slope_left") {
 						offset += new Vector2(-0.04f, -0.1f);
 					}
@@ -94,7 +94,7 @@ public class TileMap : MonoBehaviour {
 					obj.transform.position = position;
 					obj.transform.parent = gameObject.transform;
 					
-					tileList2[currentTileIndex] = obj;
+					tileObjects[currentTileIndex] = obj;
 					tileList[currentTileIndex] = new Tile() { tileObject = obj };
 				}
 			}			
@@ -110,17 +110,17 @@ public class TileMap : MonoBehaviour {
 	public void simplify() {
 		for(int x = 1; x < width - 1; ++x) {
 			for(int y = 1; y < height - 1; ++y) {
-				GameObject tile = tileList2[x + y * width];
+				GameObject tile = tileObjects[x + y * width];
 				if(tile == null || tile.layer != 9) {
 					continue;
 				}
 				
 				// The names right and left are swapped relative to their x offsets, but the test
 				// needs all four, so the result is unaffected.
-				GameObject right = tileList2[x - 1 + y * width];
-				GameObject left = tileList2[x + 1 + y * width];
-				GameObject down = tileList2[x + (y + 1) * width];
-				GameObject up = tileList2[x + (y - 1) * width];
+				GameObject right = tileObjects[x - 1 + y * width];
+				GameObject left = tileObjects[x + 1 + y * width];
+				GameObject down = tileObjects[x + (y + 1) * width];
+				GameObject up = tileObjects[x + (y - 1) * width];
 				
 				if(right && right.layer == 9 && left && left.layer == 9 && down && down.layer == 9 && up && up.layer == 9) {
 					Destroy(tile.GetComponent<Collider2D>());
@@ -163,7 +163,7 @@ public class TileMap : MonoBehaviour {
 	/// </summary>
 	private Vector2 getOffsetForTile(GameObject tile) {
 		string name = tile.name;
-		List<string> decos1 = new List<string>() { "furniture1", "furniture2", "furniture3", "furniture4", "furniture5", "furniture7", "furniture8", "bush", "dove_bush_flying", "dove_bush", "flower_pot", "flowers", "fountain", "moon", "grass", "lamp_top", "stars_1", "stars_2", "stars_3", "stars_4", "stone_thing", "thing", "tree_1", "tree_2", "tree_3", "tree_4", "wake_up", "wall_lamp", "start_endless" };
+		List<string> decorations = new List<string>() { "furniture1", "furniture2", "furniture3", "furniture4", "furniture5", "furniture7", "furniture8", "bush", "dove_bush_flying", "dove_bush", "flower_pot", "flowers", "fountain", "moon", "grass", "lamp_top", "stars_1", "stars_2", "stars_3", "stars_4", "stone_thing", "thing", "tree_1", "tree_2", "tree_3", "tree_4", "wake_up", "wall_lamp", "start_endless" };
 		List<string> rainbows = new List<string>() { "rainbow_1", "rainbow_2", "rainbow_3", "rainbow_4", "rainbow_5", "rainbow_6", "rainbow_7", "rainbow_8", "rainbow_9" };
 		List<string> backgroundClouds = new List<string>() { "background_clouds_1", "background_clouds_2", "background_clouds_3", "background_clouds_4", "background_clouds_5", "background_clouds_6", "background_clouds_7", "background_clouds_8", "foregrounds_clouds_1", "foregrounds_clouds_2", "foregrounds_clouds_3" };
 
@@ -173,7 +173,7 @@ public class TileMap : MonoBehaviour {
 		else if(name.Contains("pack3_") || name.Contains("p3_main_") || name.Contains("pack1_deco_") || name.Contains("bush_") || name.Contains("pillarshadow") || name.Contains("branch_") || name.Contains("pack2_cloud_") || name.Contains("background_pillar_") || name.Contains("new_pillar") || name.Contains("pack2_foreground_tiles_")) {
 			return new Vector2(-0.08f, 0.08f);
 		}
-		else if(decos1.Contains(name)) {
+		else if(decorations.Contains(name)) {
 			return new Vector2(-0.08f, 0.08f);
 		}
 		else if(rainbows.Contains(name)) {
@@ -229,7 +229,7 @@ public class TileMap : MonoBehaviour {
 	
 	public Tile getTile(Vector2 p) {
 		int x = (int)(p.x / tileWidth);
-		// Inverse of getPosition, truncating toward zero; a point exactly on the top edge maps to
+		// Inverse of getPosition, truncating toward zero; a point exactly on the bottom edge maps to
 		// row height.
 		int y = height - (int)(p.y / tileHeight);
 		return getTile(x, y);
