@@ -115,14 +115,12 @@ public class TileMap : MonoBehaviour {
 					continue;
 				}
 				
-				// The names right and left are swapped relative to their x offsets, but the test
-				// needs all four, so the result is unaffected.
-				GameObject right = tileObjects[x - 1 + y * width];
-				GameObject left = tileObjects[x + 1 + y * width];
+				GameObject left = tileObjects[x - 1 + y * width];
+				GameObject right = tileObjects[x + 1 + y * width];
 				GameObject down = tileObjects[x + (y + 1) * width];
 				GameObject up = tileObjects[x + (y - 1) * width];
 				
-				if(right && right.layer == 9 && left && left.layer == 9 && down && down.layer == 9 && up && up.layer == 9) {
+				if(left && left.layer == 9 && right && right.layer == 9 && down && down.layer == 9 && up && up.layer == 9) {
 					Destroy(tile.GetComponent<Collider2D>());
 				}
 			}
