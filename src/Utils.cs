@@ -12,12 +12,12 @@ public class Utils : MonoBehaviour {
 		AndroidJavaClass javaObject = new AndroidJavaClass("com.ralnozo.endlessdoves.Main");
 		// The service argument is ignored; both share variants open the same panel with only the
 		// message.
-		javaObject.CallStatic("openSharePanel", (object) message);
+		javaObject.CallStatic("openSharePanel", message);
 	}
     
 	public static void SocialShareWithScreenshot(string service, string message) {
 		AndroidJavaClass javaObject = new AndroidJavaClass("com.ralnozo.endlessdoves.Main");
-		javaObject.CallStatic("openSharePanel", (object) message);
+		javaObject.CallStatic("openSharePanel", message);
 	}
 	
 	/* Game services */
@@ -174,8 +174,7 @@ public class Utils : MonoBehaviour {
     
     public static SpriteRenderer GetSpriteRenderer(GameObject obj) {
         // Null if the object's renderer is not a SpriteRenderer.
-        SpriteRenderer renderer = obj.renderer as SpriteRenderer;
-        return renderer;
+        return obj.renderer as SpriteRenderer;
     }
 
 }
